@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BombController : MonoBehaviour {
+
+	int bombSpeed;
+
+	// Use this for initialization
+	public virtual void Start () {
+		bombSpeed = 7;
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		float move;
+		move  = bombSpeed * Time.deltaTime;
+		transform.Translate (Vector3.down * move);
+	}
+
+	public virtual void OnBecameInvisible () {
+		Destroy (gameObject);
+	}
+
+	//function to check if bomb powerup has been hit by pallet
+	public virtual void OnTriggerEnter (Collider otherObject) {
+		if (otherObject.tag == "pallet") {
+			PalletController.playerLives = 1;
+			Destroy (gameObject);
+		}
+	}
+
+}
