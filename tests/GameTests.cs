@@ -64,12 +64,19 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void RegisterNeedsEveryField () {
-		Do ("click Start Game", "type 2 Eve" + run, "type 3 Stone");
+	public void RegisterSavesANewPlayerPlaysAndKeepsAKnownOne () {
+		string name = "Ann" + run;
+		Do ("click Start Game", "type 2 " + name, "type 3 Lee");
 		Assert.DoesNotContain ("<Save Profile and Continue>", GUI.drawn);
-		Do ("type 4 123");
-		Assert.Contains ("[4] 12", GUI.drawn);
-		Assert.Contains ("<Save Profile and Continue>", GUI.drawn);
+		Do ("type 4 123", "click Save Profile and Continue");
+		Assert.Equal ("Level1", Application.loadedLevelName);
+		Assert.Equal (new[] { name, "Lee", "12", "0", "0", "0" }, new[] { "Name", "Surname", "Age", "Score0", "Score1", "Score2" }.Select (k => PlayerPrefs.GetString ("Player" + k + name)));
+		Hit (2);
+		Do ("lose", "lose", "lose", "click Start Game", "type 1 " + name, "click Show Profile");
+		Assert.Contains ("Number 1: 2 points", GUI.drawn);
+		Do ("click Main Menu", "click Start Game", "type 2 " + name, "type 3 Ray", "type 4 40", "click Save Profile and Continue");
+		Assert.Equal ("Level1", Application.loadedLevelName);
+		Assert.Equal (new[] { "Lee", "2" }, new[] { PlayerPrefs.GetString ("PlayerSurname" + name), Score (name, 0) });
 	}
 
 	[Fact]

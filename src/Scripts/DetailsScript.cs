@@ -73,7 +73,7 @@ public class DetailsScript : MonoBehaviour {
 		//if fields are not empty and button is clicked
 		if (username != string.Empty && surname != string.Empty && age != string.Empty) {
 			if (GUI.Button (new Rect (80, 250, 200, 50), "Save Profile and Continue")) {
-				if (!PlayerPrefs.HasKey (PalletController.player)) {
+				if (!PlayerPrefs.HasKey ("PlayerName" + username)) {
 					PlayerPrefs.SetString ("PlayerName" + username, username); //assign the username input
 					PlayerPrefs.SetString ("PlayerSurname" + username, surname); //assign the surname input
 					PlayerPrefs.SetString ("PlayerAge" + username, age); //assign the age input
@@ -83,6 +83,7 @@ public class DetailsScript : MonoBehaviour {
 				}
 				//load the game
 				Application.LoadLevel (2);
+				player = username;
 			}
 		}
 	}
