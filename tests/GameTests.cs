@@ -148,8 +148,16 @@ public class GameTests {
 		Assert.Equal (29, With<BrickScript> ().Length);
 		Hit (58);
 		Assert.Equal ("Level3", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void Level3WinRecordsItsBricksAmongTheBestAndOpensTheProfile () {
+		string name = Play (Known ("Max", 70, 40, 10));
+		Application.LoadLevel (4);
+		Do ("frames 1");
 		Hit (100);
 		Assert.Equal ("Profile", Application.loadedLevelName);
+		Assert.Equal (new[] { "70", "50", "40" }, new[] { Score (name, 0), Score (name, 1), Score (name, 2) });
 	}
 
 	[Fact]
@@ -169,8 +177,7 @@ public class GameTests {
 
 	[Fact]
 	public void BombFallsAwayOrEndsTheGameWhenCaught () {
-		string name = Play (Known ("Bea"));
-		Hit (1);
+		Play (Known ("Bea"));
 		With<BrickScript> () [0].GetComponent<BrickScript> ().GenerateBomb ();
 		Do ("frames 1");
 		float y = With<BombController> ().Single ().transform.position.y;
@@ -181,7 +188,7 @@ public class GameTests {
 		With<BrickScript> () [0].GetComponent<BrickScript> ().GenerateBomb ();
 		Do ("catch");
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
-		Assert.Equal ("1", Score (name, 0));
+		Assert.Contains ("Sorry ... You lost the game :(", output.ToString ());
 	}
 
 	[Fact]

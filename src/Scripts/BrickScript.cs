@@ -83,7 +83,7 @@ public class BrickScript : MonoBehaviour {
 				PalletController.highScores [0] = PlayerPrefs.GetInt ("PlayerScore0" + DetailsScript.player);
 				PalletController.highScores [1] = PlayerPrefs.GetInt ("PlayerScore1" + DetailsScript.player);
 				PalletController.highScores [2] = PlayerPrefs.GetInt ("PlayerScore2" + DetailsScript.player);
-				PalletController.highScores [3] = PalletController.totalPoints;
+				PalletController.highScores [3] = PalletController.points;
 				PalletController.highScores.Sort();
 				PalletController.highScores.Reverse ();
 				for (int i = 0; i < PalletController.highScores.length - 1; i++) {
