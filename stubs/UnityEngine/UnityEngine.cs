@@ -167,9 +167,8 @@ namespace UnityEngine {
 		}
 
 		public Vector3 ScreenToWorldPoint (Vector3 p) {
-			float half = orthographicSize;
-			return new Vector3 (transform.position.x + (p.x / Screen.width - 0.5f) * 2 * half * Screen.width / Screen.height,
-			                    transform.position.y + (p.y / Screen.height - 0.5f) * 2 * half, p.z);
+			return new Vector3 (transform.position.x + (p.x / Screen.width - 0.5f) * 2 * orthographicSize * Screen.width / Screen.height,
+			                    transform.position.y + (p.y / Screen.height - 0.5f) * 2 * orthographicSize, p.z);
 		}
 	}
 
