@@ -135,7 +135,7 @@ public class GameTests {
 
 	[Fact]
 	public void BricksBreakScoreAndLeadOn () {
-		Play (Known ("Bo"));
+		string name = Play (Known ("Bo"));
 		Hit (1);
 		Assert.Equal (59, With<BrickScript> ().Length);
 		Assert.Contains ("Score: 1/60", GUI.drawn);
@@ -148,6 +148,9 @@ public class GameTests {
 		Assert.Equal (29, With<BrickScript> ().Length);
 		Hit (58);
 		Assert.Equal ("Level3", Application.loadedLevelName);
+		//a win keeps the earlier levels' points
+		Hit (100);
+		Assert.Equal ("140", Score (name, 0));
 	}
 
 	[Fact]
@@ -173,6 +176,11 @@ public class GameTests {
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		Assert.Contains ("Sorry ... You lost the game :(", output.ToString ());
 		Assert.Equal (new[] { "9", "4", "3" }, new[] { Score (name, 0), Score (name, 1), Score (name, 2) });
+		//a new game, lost after Level1, keeps Level1's points only
+		Play (name);
+		Hit (60);
+		Do ("lose", "lose", "lose");
+		Assert.Equal (new[] { "60", "9", "4" }, new[] { Score (name, 0), Score (name, 1), Score (name, 2) });
 	}
 
 	[Fact]

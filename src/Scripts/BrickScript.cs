@@ -13,8 +13,6 @@ public class BrickScript : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		//total number of points is calculated
-		PalletController.totalPoints = PalletController.points;
     }
 	
 	//function to generate bomb power when it is the case
@@ -32,6 +30,7 @@ public class BrickScript : MonoBehaviour {
 			Destroy (gameObject);
 			//increment point
 			PalletController.points++;
+			PalletController.totalPoints++;
 			//if point indicated to complete the level
 			if (PalletController.points >= PalletController.enemies) {
 				PalletController.points = 0;
@@ -51,6 +50,7 @@ public class BrickScript : MonoBehaviour {
 				Destroy (gameObject);
 				//increment point
 				PalletController.points++;
+				PalletController.totalPoints++;
 			//if a brick is hit once, change the color of the brick
 			} else if (hitCount == 1) {
 				renderer.material = materialList [1];
@@ -74,6 +74,7 @@ public class BrickScript : MonoBehaviour {
 				Destroy (gameObject);
 				//increment point
 				PalletController.points++;
+				PalletController.totalPoints++;
 			//if a brick is hit once, change the color of the brick
 			} else if (hitCount == 1) {
 				renderer.material = materialList [1];
@@ -83,7 +84,7 @@ public class BrickScript : MonoBehaviour {
 				PalletController.highScores [0] = PlayerPrefs.GetInt ("PlayerScore0" + DetailsScript.player);
 				PalletController.highScores [1] = PlayerPrefs.GetInt ("PlayerScore1" + DetailsScript.player);
 				PalletController.highScores [2] = PlayerPrefs.GetInt ("PlayerScore2" + DetailsScript.player);
-				PalletController.highScores [3] = PalletController.points;
+				PalletController.highScores [3] = PalletController.totalPoints;
 				PalletController.highScores.Sort();
 				PalletController.highScores.Reverse ();
 				for (int i = 0; i < PalletController.highScores.length - 1; i++) {

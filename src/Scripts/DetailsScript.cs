@@ -18,6 +18,7 @@ public class DetailsScript : MonoBehaviour {
 		age = string.Empty; //initialise age string to empty
 		play = string.Empty;
 		player = string.Empty;
+		PalletController.totalPoints = 0; //a new game starts its total from 0
 	}
 	
 	// Update is called once per frame
