@@ -19,19 +19,13 @@ public class DeathFieldScript : MonoBehaviour {
 			PalletController.playerLives--;
 			if (PalletController.playerLives == 5) {
 				Destroy (otherObject.gameObject);
-				GameObject Live1 = null;
-				Live1 = GameObject.FindGameObjectWithTag ("Live1");
-				Destroy (Live1);
+				Destroy (GameObject.FindGameObjectWithTag ("Live1"));
 			} else if (PalletController.playerLives == 3) {
 				Destroy (otherObject.gameObject);
-				GameObject Live2 = null;
-				Live2 = GameObject.FindGameObjectWithTag ("Live2");
-				Destroy (Live2);
+				Destroy (GameObject.FindGameObjectWithTag ("Live2"));
 			} else if (PalletController.playerLives == 1) {
 				Destroy (otherObject.gameObject);
-				GameObject Live3 = null;
-				Live3 = GameObject.FindGameObjectWithTag ("Live3");
-				Destroy (Live3);
+				Destroy (GameObject.FindGameObjectWithTag ("Live3"));
 			}
 		}
 	}
