@@ -12,9 +12,7 @@ public class BombController : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		float move;
-		move  = bombSpeed * Time.deltaTime;
-		transform.Translate (Vector3.down * move);
+		transform.Translate (Vector3.down * (bombSpeed * Time.deltaTime));
 	}
 
 	public virtual void OnBecameInvisible () {
